@@ -96,10 +96,10 @@ namespace FeatureResetModulesValuesCommand
         private void ResetFeatureEnabled()
         {
             HasEnabled = false;           
-            ((Parameter<int>)Parameters[ParameterKeys.SetLampUpTimeKey]).Min = 0;
-            ((Parameter<bool>)Parameters[ParameterKeys.ResetEnabledKey]).Value = Boolean.Parse("False");
-            ((Parameter<int>)Parameters[ParameterKeys.SetLampUpTimeKey]).Max = 2147483647;
-            ((Parameter<int>)Parameters[ParameterKeys.SetLampUpTimeKey]).Value = 0;
+            SetLampUpTime.Min = 0;
+            ResetEnabled.Value = false;
+            SetLampUpTime.Max = int.MaxValue;
+            SetLampUpTime.Value = 0;
         }
 
         #endregion
