@@ -23,8 +23,7 @@ namespace FeatureResetModulesValuesCommand
             {
                 if (resourceMan == null)
                 {
-                    ResourceManager temp = new ResourceManager("FeatureResetModulesValuesCommand.Strings", typeof(Strings).Assembly);
-                    resourceMan = temp;
+                    resourceMan = new ResourceManager("FeatureResetModulesValuesCommand.Strings", typeof(Strings).Assembly);
                 }
                 return resourceMan;
             }
